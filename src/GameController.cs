@@ -88,6 +88,7 @@ public class GameController : MonoBehaviour
     public void Yes()
     {
         SceneManager.LoadSceneAsync("MainScene");
+        Time.timeScale = 1;
     }
     public void ReStart()
     {
