@@ -44,7 +44,6 @@ public struct Quaternion {
 
     public static Quaternion identity => new Quaternion { value = System.Numerics.Quaternion.Identity };
 
-    // A yaw about y, then a pitch about x.
     public static Quaternion LookRotation(Vector3 forward) {
         Vector3 f = forward.normalized;
         if (f.x == 0 && f.y == 0 && f.z == 0) {

@@ -9,7 +9,6 @@ public struct Scene {
     public int buildIndex;
 }
 
-// A load by either call takes effect at the start of the next frame.
 public static class SceneManager {
     static readonly List<(Scene scene, Action build)> scenes = new List<(Scene, Action)>();
     static Scene active;

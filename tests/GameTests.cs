@@ -89,6 +89,7 @@ public class GameTests {
     [Fact]
     public void JetpackClimbsToCeilingAndDropsStraightToFloor() {
         Level("level1");
+        HoverEngine.MaxHeight = 1.05f; // off the 1/12 a frame grid, so the climb passes the ceiling
         Assert.Contains("player=5.00 MaxHeight=5.00", Run("hold UpArrow 120"));
         Assert.Contains("player=5.00 MaxHeight=1.00", Run("frames 1"));
         Assert.Contains("player=1.00 MaxHeight=1.00", Run("frames 60"));
