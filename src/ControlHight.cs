@@ -5,7 +5,7 @@ public class ControlHight : MonoBehaviour
 {
     Rigidbody rb;
 
-    [TooltipAttribute("Fuel in seconds")]
+    [Tooltip("Fuel in seconds")]
     private float jetpackTimeCounter;
 
     [SerializeField]
