@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class BackgrounMusic : MonoBehaviour {
-    private AudioSource audio1; //BGM
+    private AudioSource music; //BGM
 
     public AudioClip LevelBGMusic;
 
@@ -15,11 +15,11 @@ public class BackgrounMusic : MonoBehaviour {
             Destroy(this.gameObject);
         }
         // Destroy takes effect only after this frame, so the lines below still run on a duplicate.
-        audio1 = objs[0].GetComponent<AudioSource>();
+        music = objs[0].GetComponent<AudioSource>();
         // Returns 0 if SystemVol was never saved, so the music then starts silent.
-        audio1.volume = PlayerPrefs.GetFloat("SystemVol");
-        audio1.clip = LevelBGMusic;
-        audio1.Play();
+        music.volume = PlayerPrefs.GetFloat("SystemVol");
+        music.clip = LevelBGMusic;
+        music.Play();
         //這一行把這個物件設不會被清理
         DontDestroyOnLoad(this.gameObject);
     }
