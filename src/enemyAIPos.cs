@@ -9,7 +9,7 @@ using UnityEngine;
 public class enemyAIPos : MonoBehaviour
 {
     public Transform[] MoveSpot;
-    int randomSpot;
+    int targetSpot;
     Vector3 StartPos;
     public int EnemyNo;
     public Transform Enemy1Pos,Enemy2Pos;
@@ -53,22 +53,22 @@ public class enemyAIPos : MonoBehaviour
         {
             // At 18 units per second, a 60 fps frame moves about 0.3 units, so the 0.2 arrival
             // radius is usually met by landing exactly on the waypoint.
-            transform.position = Vector3.MoveTowards(transform.position, MoveSpot[randomSpot].position, 18 * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, MoveSpot[targetSpot].position, 18 * Time.deltaTime);
 
-            var rotation = (MoveSpot[randomSpot].position - transform.position).normalized;
+            var rotation = (MoveSpot[targetSpot].position - transform.position).normalized;
             // Flattening y keeps the opponent upright while climbing or diving. A waypoint
             // straight above or below gives a zero vector to LookRotation.
             rotation.y = 0;
             var targetRotation = Quaternion.LookRotation(rotation);
             transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * 5);
 
-			if (Vector3.Distance(transform.position, MoveSpot[randomSpot].position) < .2f)
+			if (Vector3.Distance(transform.position, MoveSpot[targetSpot].position) < .2f)
 			{
-				randomSpot++;
+				targetSpot++;
 				// Wrapping to 0 makes the path loop forever; nothing here ends a lap.
-				if (randomSpot >= MoveSpot.Length)
+				if (targetSpot >= MoveSpot.Length)
 				{
-					randomSpot = 0;
+					targetSpot = 0;
 
 				}
 			}
