@@ -55,11 +55,11 @@ public class enemyAIPos : MonoBehaviour
             // radius is usually met by landing exactly on the waypoint.
             transform.position = Vector3.MoveTowards(transform.position, MoveSpot[targetSpot].position, 18 * Time.deltaTime);
 
-            var rotation = (MoveSpot[targetSpot].position - transform.position).normalized;
+            var direction = (MoveSpot[targetSpot].position - transform.position).normalized;
             // Flattening y keeps the opponent upright while climbing or diving. A waypoint
             // straight above or below gives a zero vector to LookRotation.
-            rotation.y = 0;
-            var targetRotation = Quaternion.LookRotation(rotation);
+            direction.y = 0;
+            var targetRotation = Quaternion.LookRotation(direction);
             transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * 5);
 
 			if (Vector3.Distance(transform.position, MoveSpot[targetSpot].position) < .2f)
